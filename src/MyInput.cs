@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// 输入管理
+/// </summary>
+public class MyInput
+{
+
+    //如果不点击在UI上是true
+    public static bool GetMouseButtonDown(int button)
+    {
+        if (Input.GetMouseButtonDown(button))
+        {
+            // Reads touch 0, so this depends on a touch being present and is built for touch
+            // input.
+            if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+            {
+                return false;
+            }
+            else
+            {
+                // A tap that misses the UI also closes every panel tagged UIPanel.
+                HideAllUIPanel();
+                return true;
+            }
+        }
+        return false;
+    }
+
+    //隐藏所有的弹出框物体并隐藏它
+    public static void HideAllUIPanel()
+    {
+        GameObject[] uiPanels = GameObject.FindGameObjectsWithTag("UIPanel");
+        if (uiPanels.Length > 0)
+        {
+            for (int i = 0; i < uiPanels.Length; i++)
+            {
+                uiPanels[i].SetActive(false);
+            }
+        }
+    }
+
+    //判断是否点击了UI
+    public static bool IsPointerOverGameObject(int index)
+    {
+        if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+        {
+            return true;
+        }
+        return false;
+    }
+}
