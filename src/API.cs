@@ -10,7 +10,7 @@ public class API : HTTP{
 	/// <summary>
 	/// 服务器根地址
 	/// </summary>
-	string rootUrl = "http://203.0.113.10:8080/farmsystem/interfaces/mainclient.action?json_data=";
+	public string rootUrl = "http://203.0.113.10:8080/farmsystem/interfaces/mainclient.action?json_data=";
     public static API instance;
 
 	/// <summary>

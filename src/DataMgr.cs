@@ -22,6 +22,20 @@ public class DataMgr : MonoBehaviour {
         instance = this;
     }
 
+    // 获取物品列表
+    void Start()
+    {
+        API.instance.GetWarehouseList(new WarehouseInfo.WarehouseRequest(FarmGame.Config.loginSuccess.user_id, 1, 12, "0"),
+            delegate(WarehouseInfo.GetListSuccess getListSuccess)
+            {
+                resData = getListSuccess.resData;
+            },
+            delegate(ResponseMsg responseMsg)
+            {
+                MessageBoxPanel.instance.ShowMessage(responseMsg.Msg);
+            });
+    }
+
 	public Sprite getGroundImage(int index)
 	{
 		// A negative index is not checked and will throw.

@@ -41,7 +41,7 @@ public class MyInput
     }
 
     //判断是否点击了UI
-    public static bool IsPointerOverGameObject(int index)
+    public static bool IsPointerOverGameObject(int index = 0)
     {
         if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
         {
