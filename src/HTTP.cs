@@ -71,15 +71,15 @@ public class HTTP : MonoBehaviour
         {
             if (buff[0] == 0xEF && buff[1] == 0xBB && buff[2] == 0xBF)
             {
-                r = System.Text.Encoding.UTF8.GetString(buff);
+                r = System.Text.Encoding.UTF8.GetString(buff, 3, buff.Length - 3);
             }
             else if (buff[0] == 0xFE && buff[1] == 0xFF)
             {
-                r = System.Text.Encoding.BigEndianUnicode.GetString(buff);
+                r = System.Text.Encoding.BigEndianUnicode.GetString(buff, 2, buff.Length - 2);
             }
             else if (buff[0] == 0xFF && buff[1] == 0xFE)
             {
-                r = System.Text.Encoding.Unicode.GetString(buff);
+                r = System.Text.Encoding.Unicode.GetString(buff, 2, buff.Length - 2);
             }
             else
             {
