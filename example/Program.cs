@@ -87,7 +87,7 @@ namespace Example
             }
         }
 
-        /// <summary>The scene's name, then every active Text, InputField, Toggle and Slider with its value, and the sprite of every active Image that is not a button's.</summary>
+        /// <summary>The scene's name, then every active Text, InputField, Toggle and Slider with its value, and the sprite of every active Image that is not a button's and of every SpriteRenderer.</summary>
         public static string Show()
         {
             var lines = new List<string> { "scene: " + Engine.scene };
@@ -103,6 +103,8 @@ namespace Example
                 if (slider != null) lines.Add(go.name + ": " + slider.value);
                 Image image = go.GetComponent<Image>();
                 if (image != null && image.sprite != null && go.GetComponent<Selectable>() == null) lines.Add(go.name + ": " + image.sprite.name);
+                SpriteRenderer renderer = go.GetComponent<SpriteRenderer>();
+                if (renderer != null && renderer.sprite != null) lines.Add(go.name + ": " + renderer.sprite.name);
             }
             return string.Join("\n", lines);
         }

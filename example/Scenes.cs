@@ -7,7 +7,7 @@ using static Example.Build;
 
 namespace Example
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public static string rootUrl = "http://127.0.0.1:8080/farmsystem/interfaces/mainclient.action?json_data=";
 
@@ -15,6 +15,11 @@ namespace Example
         {
             Engine.Register("login", LoginScene);
             Engine.Register("game", GameScene);
+            Engine.Register("splash", SplashScene);
+            Engine.Register("Enter", EnterScene);
+            Engine.Register("choose", ChooseScene);
+            Engine.Register("load", LoadScene);
+            Engine.Register("FishGame", FishScene);
         }
 
         static void LoginScene()

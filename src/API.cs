@@ -261,6 +261,27 @@ public class API : HTTP{
 	}
     
 	/// <summary>
+	/// 充值接口.
+	/// </summary>
+	/// <param name="payRequest">PayRequest.</param>
+	/// <param name="onResponseMsg">成功的回调 .</param>
+	public void Pay(PayInfo.PayRequest payRequest, OnResponseMsg onResponseMsg)
+	{
+		String url = getUrl(payRequest);
+		GetMethod(url, 
+			delegate(string response)
+			{
+				Debug.Log(response);
+				// 如果 ret == 0， 成功
+				if (onResponseMsg != null)
+				{
+					onResponseMsg(new ResponseMsg().FromJsonOverwrite(response));
+				}
+				
+			});
+	}
+
+	/// <summary>
 	/// 一键卖出接口.
 	/// </summary>
 	/// <param name="sellAllRequest">SellAllRequest.</param>

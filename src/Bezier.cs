@@ -315,10 +315,11 @@ public class Bezier : MonoBehaviour
                 initMove(moveInfo);
             }
         }
-        else
+        else if (moveInfo.addTPreSecond >= 0)
         {
-            // Runs on every FixedUpdate after the path ends. Repeated coroutines can start during
-            // the 10 s wait.
+            // The reset starts once when the path ends: the negative rate marks it as started until
+            // Reset sets up the path again.
+            moveInfo.addTPreSecond = -1;
             StartCoroutine(WaitForReset(moveInfo));
         }
     }

@@ -10,6 +10,12 @@ public class Fish : MonoBehaviour
     private Animator animator;
     public int score = 1;
 
+    // The score is known before any Start, where Bezier copies it into MoveInfo.
+    void Awake()
+    {
+        score = getScoreByName();
+    }
+
     // Use this for initialization
     void Start()
     {
@@ -28,7 +34,6 @@ public class Fish : MonoBehaviour
             animator.runtimeAnimatorController = null;
             animator.runtimeAnimatorController = aoc;
         }
-        score = getScoreByName();
     }
 
     public void Catch(bool isAI, Gold gold)

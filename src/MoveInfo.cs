@@ -36,7 +36,7 @@ public class MoveInfo
     public float dy;
 
     /// <summary>
-    /// Copied once at construction, so it is read before Fish.Start recalculates it from the name.
+    /// Copied once at construction, after Fish.Awake has worked it out from the name.
     /// </summary>
     public float score = 1;
 

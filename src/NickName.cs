@@ -17,6 +17,25 @@ public class NickName : MonoBehaviour {
 	}
 	
     public void changeName() {
-
+        string name = nickName.text;
+        if (name.Length == 0)
+        {
+            // 昵称不能为空，恢复原来的昵称
+            nickName.text = lastNickName;
+        }
+        else if (name != lastNickName)
+        {
+            API.instance.ChangeNickName(new NickNameRequest(FarmGame.Config.loginSuccess.user_id, name), delegate(ResponseMsg responseMsg) {
+                if (responseMsg.ret == 0)
+                {
+                    lastNickName = name;
+                }
+                else
+                {
+                    nickName.text = lastNickName;
+                }
+                MessageBoxPanel.instance.ShowMessage(responseMsg.Msg);
+            });
+        }
     }
 }

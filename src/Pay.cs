@@ -68,15 +68,12 @@ public class Pay : MonoBehaviour {
         buttonPay8yuan.enabled = true;
         buttonPayClose.enabled = true;
 
-        BuyInfo.BuyRequest buyRequest = new BuyInfo.BuyRequest();
+        PayInfo.PayRequest payRequest = new PayInfo.PayRequest(FarmGame.Config.loginSuccess.user_id, multiple * money8yuan);
        
 
-        API.instance.Buy
+        API.instance.Pay
         (
-            buyRequest, delegate (BuyInfo.BuyResponse buyResponse)
-            {
-                MessageBoxPanel.instance.ShowMessage(buyResponse.Msg);
-            }, delegate (ResponseMsg responseMsg)
+            payRequest, delegate (ResponseMsg responseMsg)
             {
                 MessageBoxPanel.instance.ShowMessage(responseMsg.Msg);
             }

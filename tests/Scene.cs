@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -52,6 +53,23 @@ namespace Tests
         {
             string line = Example.Program.Show().Split('\n').FirstOrDefault(l => l.StartsWith(name + ": "));
             return line?.Substring(name.Length + 2);
+        }
+
+        /// <summary>What the game printed while the action ran.</summary>
+        protected static string Output(Action action)
+        {
+            TextWriter console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
         }
 
         protected static void LogIn()

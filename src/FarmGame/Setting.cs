@@ -69,7 +69,8 @@ namespace FarmGame
         #region 音效开关
         public void onEffectToggleClick()
         {
-
+            //开关音效
+            Sound.instance.audioSource.mute = !EffectToggle.isOn;
         }
 
 

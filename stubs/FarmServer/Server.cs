@@ -135,7 +135,7 @@ namespace FarmServer
                     user["user_nickName"] = data["user_nickName"];
                     return Ok("昵称修改成功");
                 case 1006:
-                    return Fail("支付未完成，充值失败");
+                    return Fail("支付未完成：用户" + data["user_id"] + "充值" + data["user_money"] + "金币未到账");
                 case 1007:
                 case 1008:
                     if (action == 1007 && user == null) return Fail("用户不存在");

@@ -293,17 +293,18 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
-    /// <summary>Keeps whether it is playing; PlayOneShot prints the clip it plays.</summary>
+    /// <summary>Keeps whether it is playing; PlayOneShot prints the clip it plays, unless muted.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
+        public bool mute;
         [NonSerialized] bool playing;
 
         public bool isPlaying { get { return playing; } }
         public void Play() { playing = true; }
         public void Pause() { playing = false; }
         public void Stop() { playing = false; }
-        public void PlayOneShot(AudioClip clip) { Console.WriteLine("PlayOneShot: " + clip.name); }
+        public void PlayOneShot(AudioClip clip) { if (!mute) Console.WriteLine("PlayOneShot: " + clip.name); }
     }
 
     public class AnimationClip : Object { }
