@@ -96,14 +96,17 @@ namespace Example
             for (int i = 1; i <= 3; i++) Cannon<AIWenpon>("AIWenpon" + i, canvas, -6 + 4 * i);
 
             // A swarm of three fish_2 crossing left to right in about 10 s, one fish_13 crossing right
-            // to left, and one fish_1 on a short path of about 2 s.
+            // to left, and one fish_1 on a short path of about 2 s. The paths come before their fish.
+            Bezier path1 = Path("path1", 2, new Vector3(-10, 2), new Vector3(-3, 4), new Vector3(3, 0), new Vector3(10, 2));
+            Bezier path2 = Path("path2", 1.5f, new Vector3(10, -1), new Vector3(3, -3), new Vector3(-3, 1), new Vector3(-10, 1));
+            Bezier path3 = Path("path3", 3, new Vector3(-3, -2), new Vector3(-1, -1), new Vector3(1, -1), new Vector3(3, -2));
             GameObject swarm = Obj("fish_2");
             swarm.tag = "fishSwarm";
             swarm.transform.position = new Vector3(0, -20, 0);
             for (int i = 0; i < 3; i++) Fish("fish", swarm.transform).transform.localPosition = new Vector3(0.5f * i, 0.3f * (i - 1), 0);
-            Path("path1", swarm, 2, new Vector3(-10, 2), new Vector3(-3, 4), new Vector3(3, 0), new Vector3(10, 2));
-            Path("path2", Fish("fish", Obj("fish_13").transform), 1.5f, new Vector3(10, -1), new Vector3(3, -3), new Vector3(-3, 1), new Vector3(-10, 1));
-            Path("path3", Fish("fish", Obj("fish_1").transform), 3, new Vector3(-3, -2), new Vector3(-1, -1), new Vector3(1, -1), new Vector3(3, -2));
+            path1.moveGameObject = swarm;
+            path2.moveGameObject = Fish("fish", Obj("fish_13").transform);
+            path3.moveGameObject = Fish("fish", Obj("fish_1").transform);
         }
 
         static void Cannon<T>(string name, Transform canvas, float x) where T : Wenpon
@@ -123,10 +126,9 @@ namespace Example
             return fish;
         }
 
-        static void Path(string name, GameObject moving, float speed, params Vector3[] points)
+        static Bezier Path(string name, float speed, params Vector3[] points)
         {
             Bezier bezier = Obj(name, null, typeof(LineRenderer), typeof(Bezier)).GetComponent<Bezier>();
-            bezier.moveGameObject = moving;
             bezier.speedArray = new[] { speed };
             bezier.controlPoints = points.Select((p, i) =>
             {
@@ -134,6 +136,7 @@ namespace Example
                 t.position = p;
                 return t;
             }).ToArray();
+            return bezier;
         }
     }
 }
