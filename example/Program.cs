@@ -106,7 +106,7 @@ namespace Example
                 SpriteRenderer renderer = go.GetComponent<SpriteRenderer>();
                 if (renderer != null && renderer.sprite != null) lines.Add(go.name + ": " + renderer.sprite.name);
             }
-            return string.Join("\n", lines);
+            return string.Join("\n", lines.Select(l => l.Replace("\n", "\\n")));
         }
     }
 }

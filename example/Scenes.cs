@@ -85,6 +85,7 @@ namespace Example
             GroundItem groundItem = cell.GetComponent<GroundItem>();
             cell.GetComponent<Button>().onClick.AddPersistentListener(groundItem, "OnClickButton", uiMgr.icon);
             groundItem.animal = UI<Animal>("animal", cell.transform);
+            groundItem.animal.N = 10;
             groundItem.animal.gameObject.AddComponent<Image>();
             groundItem.animal.gameObject.SetActive(false);
             ground.GetComponent<GroundLayout>().templateTransform = cell.transform;

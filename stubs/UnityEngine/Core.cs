@@ -194,7 +194,6 @@ namespace UnityEngine
         readonly byte[] data;
 
         public string error { get; }
-        public bool isDone { get { return true; } }
         public string text { get { return data == null ? null : Encoding.UTF8.GetString(data); } }
         public Texture2D texture { get { return data == null ? null : Texture2D.FromImage(data); } }
 
@@ -248,12 +247,11 @@ namespace UnityEngine
     {
         public Texture2D texture;
         public Rect rect;
-        public Vector2 pivot;
         public float pixelsPerUnit = 100;
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture.name };
+            return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture.name };
         }
     }
 
@@ -296,7 +294,6 @@ namespace UnityEngine
     /// <summary>Keeps whether it is playing; PlayOneShot prints the clip it plays, unless muted.</summary>
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public bool mute;
         [NonSerialized] bool playing;
 
@@ -330,11 +327,11 @@ namespace UnityEngine
         public bool IsName(string name) { return name == this.name || name == "Base Layer." + this.name; }
     }
 
-    /// <summary>Keeps its parameters; its current state is `state` for `stateLength` seconds from its first use, then `nextState`.</summary>
+    /// <summary>Keeps its parameters; its current state is `state` for `stateLength` seconds from its first use, then none.</summary>
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        public string state = "idle", nextState = "idle";
+        public string state = "";
         public float stateLength = float.MaxValue;
         [NonSerialized] float startTime = -1;
         [NonSerialized] public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
@@ -345,7 +342,7 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             if (startTime < 0) startTime = Time.time;
-            return new AnimatorStateInfo { name = Time.time - startTime < stateLength ? state : nextState };
+            return new AnimatorStateInfo { name = Time.time - startTime < stateLength ? state : "" };
         }
     }
 

@@ -42,8 +42,6 @@ namespace UnityEngine
 
         public static void Register(string name, Action build) { builders[name] = build; }
 
-        public static bool HasScene(string name) { return builders.ContainsKey(name); }
-
         /// <summary>Destroys everything and starts again at time 0, with empty PlayerPrefs, input and resources.</summary>
         public static void Reset()
         {
@@ -546,11 +544,11 @@ namespace UnityEngine
             Input.Release();
         }
 
-        /// <summary>A tap on a UI button: its onClick, if the button is enabled and interactable.</summary>
+        /// <summary>A tap on a UI button: its onClick, if the button is enabled.</summary>
         public static bool Click(GameObject go)
         {
             Button button = go.GetComponent<Button>();
-            if (button is null || !button.enabled || !button.interactable) return false;
+            if (button is null || !button.enabled) return false;
             button.onClick.Invoke();
             return true;
         }

@@ -103,11 +103,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            return components.Find(c => type.IsInstanceOfType(c) && !c.destroyed);
-        }
-
         public Component GetComponent(string type)
         {
             return components.Find(c => c.GetType().Name == type && !c.destroyed);
@@ -126,7 +121,6 @@ namespace UnityEngine
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public Component GetComponent(string type) { return owner.GetComponent(type); }
     }
 
@@ -155,10 +149,9 @@ namespace UnityEngine
         internal Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
 
-        public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+        public Transform parent { get { return parentTransform; } }
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 localEulerAngles

@@ -98,8 +98,6 @@ namespace UnityEngine.UI
 
     public class Selectable : Behaviour
     {
-        public bool interactable = true;
-
         public Image image { get { return GetComponent<Image>(); } }
     }
 
