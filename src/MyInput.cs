@@ -11,9 +11,8 @@ public class MyInput
     {
         if (Input.GetMouseButtonDown(button))
         {
-            // Reads touch 0, so this depends on a touch being present and is built for touch
-            // input.
-            if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+            // Reads touch 0 when a touch is present, else the mouse pointer (-1).
+            if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
             {
                 return false;
             }
@@ -43,7 +42,7 @@ public class MyInput
     //判断是否点击了UI
     public static bool IsPointerOverGameObject(int index = 0)
     {
-        if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+        if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.touchCount > index ? Input.GetTouch(index).fingerId : -1))
         {
             return true;
         }

@@ -111,6 +111,9 @@ namespace Tests
             new GameObject("far").transform.position = new Vector3(-3, 0, 0);
             Do("drag field(Clone)#1 near far");
             Assert.Equal(0.5f, Camera.main.transform.position.x, 3);
+            Do("click popButton", "wait 0.5", "click warehouseButton");
+            Engine.Tap(Camera.main.WorldToScreenPoint(Vector3.zero), touch: false);
+            Assert.Null(Find("warehouse"));
         }
 
         [Fact]

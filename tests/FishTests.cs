@@ -69,6 +69,8 @@ namespace Tests
             TapAt(Player.transform.position);
             Assert.Equal("net_1(Clone)", Net(Player));
             Assert.Equal(500, Gold("PlayerWenpon"));
+            Engine.Tap(Camera.main.WorldToScreenPoint(Player.transform.position), touch: false);
+            Assert.Equal("net_2(Clone)", Net(Player));
         }
 
         [Fact]

@@ -68,22 +68,33 @@ namespace UnityEngine
     {
         internal static Vector3 position;
         internal static bool down, held, overUI;
+        internal static int touches;
         internal static KeyCode key;
 
         public static Vector3 mousePosition { get { return position; } }
+        public static int touchCount { get { return touches; } }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
         public static bool GetMouseButton(int button) { return button == 0 && held; }
-        public static Touch GetTouch(int index) { return new Touch { fingerId = index, position = position }; }
+
+        /// <summary>As the engine: an index past touchCount throws.</summary>
+        public static Touch GetTouch(int index)
+        {
+            if (index < 0 || index >= touches) throw new ArgumentException("Index out of bounds.");
+            return new Touch { fingerId = index, position = position };
+        }
+
         public static bool GetKeyDown(KeyCode k) { return key == k && k != KeyCode.None; }
 
-        internal static void Press(Vector3 at, bool onUI)
+        /// <summary>A press as touch 0, or as the mouse with no touch.</summary>
+        internal static void Press(Vector3 at, bool onUI, bool touch = true)
         {
             position = at;
             down = held = true;
             overUI = onUI;
+            touches = touch ? 1 : 0;
         }
 
-        internal static void Release() { down = held = overUI = false; }
+        internal static void Release() { down = held = overUI = false; touches = 0; }
 
         internal static void EndFrame()
         {

@@ -536,10 +536,10 @@ namespace UnityEngine
 
         static bool IsUI(GameObject go) { return go.GetComponent<Graphic>() is object || go.GetComponent<Selectable>() is object; }
 
-        /// <summary>A touch at a screen point for one frame.</summary>
-        public static void Tap(Vector2 screenPoint, bool onUI = false)
+        /// <summary>A touch (or a mouse click, with no touch) at a screen point for one frame.</summary>
+        public static void Tap(Vector2 screenPoint, bool onUI = false, bool touch = true)
         {
-            Input.Press(screenPoint, onUI);
+            Input.Press(screenPoint, onUI, touch);
             Frame();
             Input.Release();
         }
