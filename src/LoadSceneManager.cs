@@ -60,8 +60,6 @@ public class LoadSceneManager : MonoBehaviour
         //判断场景过度进度条是否到0.9
         while (op.progress < 0.9f)
         {
-            // This loop only yields inside its inner loop, so it does not give up the frame while
-            // progress has not gone past the displayed value.
             toProgress = op.progress;
             //逐步增加到0.9，0.01是0.9分的总份数
             while (displayProgress < toProgress)
@@ -71,6 +69,8 @@ public class LoadSceneManager : MonoBehaviour
                 loadBar.value = displayProgress;
                 yield return new WaitForEndOfFrame();
             }
+            // 进度没有超过显示值时也让出这一帧，等待加载
+            yield return new WaitForEndOfFrame();
         }
 
         //让进度条走0.1
