@@ -39,7 +39,13 @@ public class HTTP : MonoBehaviour
         else
         {
             Debug.Log("网络错误！");
+            // 失败也回调，ret不为0，调用方走失败的分支
+            if (onResponse != null)
+            {
+                onResponse(new ResponseMsg() { ret = -1, Msg = "网络错误！" }.ToJson());
+            }
         }
+        www.Dispose();
     }
     IEnumerator WaitForGetMethod(string url, OnImageResponse onImageResponse)
     {
@@ -61,23 +67,24 @@ public class HTTP : MonoBehaviour
         {
             Debug.Log("网络错误！");
         }
+        www.Dispose();
     }
 
 
     public static string GetText(byte[] buff)
     {
         string r = string.Empty;
-        if (buff.Length > 3)
+        if (buff.Length > 0)
         {
-            if (buff[0] == 0xEF && buff[1] == 0xBB && buff[2] == 0xBF)
+            if (buff.Length >= 3 && buff[0] == 0xEF && buff[1] == 0xBB && buff[2] == 0xBF)
             {
                 r = System.Text.Encoding.UTF8.GetString(buff, 3, buff.Length - 3);
             }
-            else if (buff[0] == 0xFE && buff[1] == 0xFF)
+            else if (buff.Length >= 2 && buff[0] == 0xFE && buff[1] == 0xFF)
             {
                 r = System.Text.Encoding.BigEndianUnicode.GetString(buff, 2, buff.Length - 2);
             }
-            else if (buff[0] == 0xFF && buff[1] == 0xFE)
+            else if (buff.Length >= 2 && buff[0] == 0xFF && buff[1] == 0xFE)
             {
                 r = System.Text.Encoding.Unicode.GetString(buff, 2, buff.Length - 2);
             }

@@ -33,7 +33,7 @@ public class MessageBoxPanel : MonoBehaviour {
 		messageText.text = msg;
         
         Show();
-        
+        CancelInvoke();
         if (time >= 0)
         {
             Invoke("Hide", time);

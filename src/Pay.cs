@@ -111,7 +111,8 @@ public class Pay : MonoBehaviour {
     }
     void setMultipleByString(string str) {
         str = str.Replace("元", string.Empty);
-        multiple = int.Parse(str)/8;
+        int yuan;
+        multiple = int.TryParse(str, out yuan) ? yuan / 8 : 0;
         setTextByMultiple();
     }
     public void onClickButtonPay8yuan() {

@@ -55,7 +55,11 @@ public class ShopSystem : GridSystem {
 					cell.setPrice( price + "\n金币/个");
 					cell.setName(resData.goods_name);
 					API.instance.GetMethod(resData.goods_photo, delegate(Texture2D texture) {
-						cell.setImage(texture);
+						// 翻页后才到的图片不再显示
+						if (getListSuccess.resData.Contains(resData))
+						{
+							cell.setImage(texture);
+						}
                     });
 					
 					cell.button.gameObject.SetActive(true);

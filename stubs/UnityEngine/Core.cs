@@ -199,7 +199,7 @@ namespace UnityEngine
     }
 
     /// <summary>A GET done at once, in the constructor: an http URL, or a local file path.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly byte[] data;
@@ -228,6 +228,9 @@ namespace UnityEngine
                 error = e.Message;
             }
         }
+
+        /// <summary>Nothing is held once the constructor has read the answer.</summary>
+        public void Dispose() { }
     }
 
     public class Texture : Object

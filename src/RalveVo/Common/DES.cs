@@ -50,8 +50,8 @@ namespace RalveVo.Common
         /// <returns></returns> 
         public static string Decrypt(string encryptedString)
         {
-            byte[] bkey = Encoding.Default.GetBytes(mykey);
-            byte[] biv = Encoding.Default.GetBytes(myiv);
+            byte[] bkey = Encoding.UTF8.GetBytes(mykey);
+            byte[] biv = Encoding.UTF8.GetBytes(myiv);
 
             DESCryptoServiceProvider des = new DESCryptoServiceProvider();
             using (MemoryStream mStream = new MemoryStream())
@@ -65,7 +65,7 @@ namespace RalveVo.Common
                         // 写入数据放在了此处，没有在cs关闭之外写入
                         cStream.FlushFinalBlock();
                     }
-                    return Encoding.Default.GetString(mStream.ToArray());
+                    return Encoding.UTF8.GetString(mStream.ToArray());
                 }
                 catch
                 {
