@@ -48,9 +48,9 @@ public class Wenpon : MonoBehaviour {
     }
 
     public void setWenponRotation(float radAngle) {
-		// The angle comes in radians, and 57.29578 turns it into degrees. The -90 is because the
+		// The angle comes in radians, and Rad2Deg turns it into degrees. The -90 is because the
 		// barrel points along local +y, so a pi/2 shot becomes 0 degrees.
-		transform.eulerAngles = new Vector3 (0, 0, radAngle*57.29578f - 90);
+		transform.eulerAngles = new Vector3 (0, 0, radAngle*Mathf.Rad2Deg - 90);
     }
     //播放发射动画
     public void Play() {
@@ -131,7 +131,7 @@ public class Wenpon : MonoBehaviour {
         //求偏移量
         Vector2 delta = clickPointInWorld - new Vector2(position2.x, position2.y);
         //求角度
-        float angle = (float)System.Math.Atan2(delta.y, delta.x);
+        float angle = Mathf.Atan2(delta.y, delta.x);
 
         return angle;
     }
@@ -139,7 +139,7 @@ public class Wenpon : MonoBehaviour {
 	public void setGoldPosition() {
 		// The screen point is scaled to a 1080-high reference, so on a 2160-high screen y=1000
 		// becomes 500.
-		Vector3 position = Util.WorldToScreenPoint (transform.position) * 1080 / Screen.height;
+		Vector3 position = Util.WorldToScreenPoint (transform.position) * FishGame.Config.CanvasY / Screen.height;
 		gold.getGoldRectTransform ().anchoredPosition = new Vector2(position.x+100, 20);
 	}
 
