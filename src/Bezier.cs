@@ -276,7 +276,7 @@ public class Bezier : MonoBehaviour
             }
             float curveLength = CalculateCubicBezierLength(moveInfo.moveCurveIndex);
             float time = curveLength / moveInfo.speed;
-            moveInfo.addTPreSecond = 1 / time;
+            moveInfo.addTPerSecond = 1 / time;
             moveInfo.lastTime = Time.time;
             moveInfo.t = 0;
         }
@@ -288,14 +288,14 @@ public class Bezier : MonoBehaviour
         {
             // A negative rate marks a fresh or reset MoveInfo that has not been initialised for
             // its current segment.
-            if (moveInfo.addTPreSecond < 0)
+            if (moveInfo.addTPerSecond < 0)
             {
                 initMove(moveInfo);
             }
             float curTime = Time.time;
             float time = curTime - moveInfo.lastTime;
             moveInfo.lastTime = curTime;
-            moveInfo.t += moveInfo.addTPreSecond * time;
+            moveInfo.t += moveInfo.addTPerSecond * time;
             float t = moveInfo.t;
             if (t <= 1)
             {
@@ -315,11 +315,11 @@ public class Bezier : MonoBehaviour
                 initMove(moveInfo);
             }
         }
-        else if (moveInfo.addTPreSecond >= 0)
+        else if (moveInfo.addTPerSecond >= 0)
         {
             // The reset starts once when the path ends: the negative rate marks it as started until
             // Reset sets up the path again.
-            moveInfo.addTPreSecond = -1;
+            moveInfo.addTPerSecond = -1;
             StartCoroutine(WaitForReset(moveInfo));
         }
     }

@@ -163,12 +163,12 @@ public class Bullet : MonoBehaviour
         this.isAI = isAI;
     }
 
-    public void setGoldRectTransform(Gold gold)
+    public void setGold(Gold gold)
     {
         this.gold = gold;
     }
 
-    public Gold getGoldRectTransform()
+    public Gold getGold()
     {
         return gold;
     }

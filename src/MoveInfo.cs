@@ -13,7 +13,7 @@ public class MoveInfo
     /// <summary>
     /// 每秒的T
     /// </summary>
-    public float addTPreSecond = -1;
+    public float addTPerSecond = -1;
     /// <summary>
     /// 当前时间
     /// </summary>
@@ -59,7 +59,7 @@ public class MoveInfo
     public void changeSpeed(float speed)
     {
         // Rescales the current rate so a speed change does not jump t.
-        this.addTPreSecond = addTPreSecond * speed / this.speed;
+        this.addTPerSecond = addTPerSecond * speed / this.speed;
         this.speed = speed;
     }
 
@@ -69,7 +69,7 @@ public class MoveInfo
         moveCurveIndex = 0;
         speed = 1;
         t = 0;
-        addTPreSecond = -1;
+        addTPerSecond = -1;
         //延迟在Idle动画加载完毕之后出来
         moveGameObject.transform.position = new Vector3(-1000, -1000, 0);
         moveGameObject.SetActive(true);

@@ -79,7 +79,7 @@ public class Wenpon : MonoBehaviour {
         //bullet渔网相关设置
         bullet.setBulletId(wenponGrade - 1);
         bullet.setIsAI(isAI);
-		bullet.setGoldRectTransform (gold);
+		bullet.setGold (gold);
         //显示子弹
         bullet.gameObject.SetActive(true);
     }
