@@ -20,13 +20,14 @@ public class AIWenpon : Wenpon
     {
         Init();
     }
-    private int f;
+    private int frameCount;
     // Update is called once per frame
     void Update()
     {
-        // With f starting at 0, the grade is set on the first frame and then every 600 frames.
+        // With frameCount starting at 0, the grade is set on the first frame and then every 600
+        // frames.
         // Example: 12000 coins at multiple 1 gives 12000/1000 = 12, clamped to the net count.
-        if (f % 600 == 0)
+        if (frameCount % 600 == 0)
         {
             int goldNum = gold.getGoldNum() / 1000 / Config.gameMultiple;
             int nowGrade = Mathf.Clamp(goldNum, 1, ResourcesManager.instance.netList.Count);
@@ -35,7 +36,7 @@ public class AIWenpon : Wenpon
 
         // Checked every 10 frames with a one-in-three chance, so on average it fires about once
         // per 30 frames.
-        if (f % 10 == 0 && Random.Range(0, 3) == 0)
+        if (frameCount % 10 == 0 && Random.Range(0, 3) == 0)
         {
             MoveInfo maxScoreMoveInfo = getMaxScoreMoveInfo();
             if (maxScoreMoveInfo != null)
@@ -46,7 +47,7 @@ public class AIWenpon : Wenpon
                 Sound.instance.Play(Sound.soundName.otherFire);
             }
         }
-        f++;
+        frameCount++;
     }
 
     /// <summary>

@@ -14,10 +14,10 @@ public class Login : MonoBehaviour {
     public InputField PassWord;
     
     //登录失败的回调
-    static API.OnLoginFail onLoginFail = delegate (LoginInfo.LoginFail obj) 
+    static API.OnLoginFail onLoginFail = delegate (LoginInfo.LoginFail loginFail) 
     {
         //登录失败，弹出密码或账号输入错误
-        MessageBoxPanel.instance.ShowMessage(obj.Msg);
+        MessageBoxPanel.instance.ShowMessage(loginFail.Msg);
     };
     
 	// Use this for initialization

@@ -13,11 +13,11 @@ public class MoveScene : MonoBehaviour {
         width = Template.bounds.size.x;
         for (int i = 0; i < 3; i++)
         {
-            SpriteRenderer tmp = Instantiate(Template);
-            Vector3 tmpPosition = tmp.transform.position;
-            tmp.transform.position = new Vector3(tmpPosition.x + width * (i - 1), tmpPosition.y, tmpPosition.z);
-            tmp.transform.SetParent(Template.transform.parent);
-            FieldList.Add(tmp);
+            SpriteRenderer field = Instantiate(Template);
+            Vector3 fieldPosition = field.transform.position;
+            field.transform.position = new Vector3(fieldPosition.x + width * (i - 1), fieldPosition.y, fieldPosition.z);
+            field.transform.SetParent(Template.transform.parent);
+            FieldList.Add(field);
         }
         Template.gameObject.SetActive(false);
 	}

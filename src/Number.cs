@@ -17,11 +17,11 @@ public class Number : MonoBehaviour
         }
     }
 
-    private int f;
+    private int stepCount;
     void FixedUpdate()
     {
         // Drifts upward for 60 fixed steps and then removes itself.
-        if (f < 60)
+        if (stepCount < 60)
         {
             transform.Translate(0f, 0.015f, 0);
         }
@@ -29,7 +29,7 @@ public class Number : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        f++;
+        stepCount++;
     }
 
     public void setNum(int score)
@@ -81,11 +81,11 @@ public class Number : MonoBehaviour
 
     int Pow(int a, int b)
     {
-        int cc = 1;
+        int result = 1;
         for (int i = 0; i < b; i++)
         {
-            cc *= a;
+            result *= a;
         }
-        return cc;
+        return result;
     }
 }

@@ -63,10 +63,10 @@ public class PopButton : MonoBehaviour
         Template = transform.Find("Template").GetComponent<Button>();
         for (int i = 0; i < buttonSpriteArray.Length; i++)
         {
-            Button obj = GameObject.Instantiate(Template);
+            Button button = GameObject.Instantiate(Template);
             int index = i;
-            buttonArray[index] = obj;
-            obj.onClick.AddListener(()=>
+            buttonArray[index] = button;
+            button.onClick.AddListener(()=>
             {
                 switch (index) {
                     case 0:
@@ -79,11 +79,11 @@ public class PopButton : MonoBehaviour
                         ShowSetting();
                         break;
                     default:
-                        Debug.Log(obj.name);
+                        Debug.Log(button.name);
                         break;
                 }
             });
-            Transform t = obj.transform;
+            Transform t = button.transform;
             
             t.GetComponent<Image>().sprite = buttonSpriteArray[i];
             

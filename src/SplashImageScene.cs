@@ -7,7 +7,7 @@ public class SplashImageScene : Scene
     private float initAngles = 90;
     private float time = 1;
 
-    private const float targetAngels = 0;
+    private const float targetAngles = 0;
     private float beginTime;
 
     // Use this for initialization  
@@ -26,7 +26,7 @@ public class SplashImageScene : Scene
             // t passes 1 after one second, and Lerp clamps it, so the logo holds flat until the
             // two-second mark.
             float t = runTime / time;
-            logo.localEulerAngles = new Vector3(0, Mathf.Lerp(initAngles, targetAngels, t), 0);
+            logo.localEulerAngles = new Vector3(0, Mathf.Lerp(initAngles, targetAngles, t), 0);
         }
         else
         {
