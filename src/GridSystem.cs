@@ -29,11 +29,10 @@ public class GridSystem : MonoBehaviour {
 		for (int i = 0; i < this.getButtonSpriteLength(); i++)
 		{
 			var newCell = Instantiate<Cell>(Template);
-			var obj = newCell.button;
 			// Copies the loop index so each iteration keeps its own value.
 			int j = i;
 			cellArray[j] = newCell;
-			var trans = obj.transform;
+			var trans = newCell.button.transform;
 			Sprite sprite = this.getButtonSprite(j);
 			// Needs cellArray[j] assigned just above, otherwise the update would hit an empty
 			// slot.

@@ -20,7 +20,6 @@ public class Hand : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
     
     /// <summary>
     /// Raises the begin drag event.
-    /// <summary>
     /// 开始拖拽时的回调
     /// </summary>
     /// <param name="eventData">Event data.</param>
@@ -34,7 +33,6 @@ public class Hand : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
     
     /// <summary>
     /// Raises the drag event.
-    /// <summary>
     /// 正在拖拽时的回调
     /// </summary>
     /// <param name="eventData">Event data.</param>
@@ -61,7 +59,6 @@ public class Hand : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
     
     /// <summary>
     /// Raises the end drag event.
-    /// <summary>
     /// 结束拖拽时的回调
     /// </summary>
     /// <param name="eventData">Event data.</param>

@@ -25,8 +25,8 @@ public class Login : MonoBehaviour {
     {
         PhoneNum.text = PlayerPrefs.GetString("phoneNum", string.Empty);
         PassWord.text = PlayerPrefs.GetString("passWord", string.Empty);
-        rememberPassWord.isOn = PlayerPrefs.GetInt("isRememberPassWord", 1) == 1 ? true : false;
-        autoLogin.isOn = PlayerPrefs.GetInt("isAutoLogin", 0) == 1 ? true : false;
+        rememberPassWord.isOn = PlayerPrefs.GetInt("isRememberPassWord", 1) == 1;
+        autoLogin.isOn = PlayerPrefs.GetInt("isAutoLogin", 0) == 1;
         
         if (autoLogin.isOn && PassWord.text.Length != 0 && PhoneNum.text.Length != 0)
         {

@@ -5,6 +5,6 @@ using UnityEngine;
 public class TweenRotation : MonoBehaviour {
 	void Start ()
     {
-       Tween tweener = transform.DORotate( new Vector3(0, 0, 360), 6, RotateMode.FastBeyond360).SetUpdate(true).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
+       transform.DORotate( new Vector3(0, 0, 360), 6, RotateMode.FastBeyond360).SetUpdate(true).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
 	}
 }

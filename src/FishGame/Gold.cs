@@ -26,8 +26,7 @@ namespace FishGame
 
         public RectTransform getGoldRectTransform()
         {
-            RectTransform goldRectTransform = GetComponent<RectTransform>();
-            return goldRectTransform;
+            return GetComponent<RectTransform>();
         }
 
         public bool changeGold(int num)
