@@ -45,7 +45,7 @@ public class Bezier : MonoBehaviour
         }
         // The shared list is only ever added to. Entries stay in it after their fish is
         // deactivated or reset.
-        ResourcesManager.addMoveGameObjectList(moveInfoList);
+        ResourcesManager.addMoveInfoList(moveInfoList);
 
         // With 3n+1 points there are n cubic segments. Example: 7 points give 2 segments.
         curveCount = controlPoints.Length / 3;				//曲线段数 3的倍数+1段 4个控制点为一段

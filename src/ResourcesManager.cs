@@ -83,7 +83,7 @@ public class ResourcesManager : MonoBehaviour
         }
     }
 
-    public static void addMoveGameObjectList(List<MoveInfo> moveInfoList)
+    public static void addMoveInfoList(List<MoveInfo> moveInfoList)
     {
         for (int i = 0; i < moveInfoList.Count; i++)
         {
